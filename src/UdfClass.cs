@@ -187,14 +187,14 @@ public class UdfClass
     public static double AsFrac(double Value)
     {
         string _str = Value.ToString();
-        // The currency decimal separator of the current culture is used, not the number separator.
-        // If it does not appear in the text, the fraction is 0.
-        int result = _str.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator);
+        // The text is printed with the current culture's number decimal separator. If it does not
+        // appear in the text, the fraction is 0.
+        int result = _str.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         if (result > -1)
         {
             // Keeps the separator and the digits after it, and the "0" prefix makes it parseable,
             // e.g. "12.5" becomes "0.5".
-            _str = _str.Remove(0, _str.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.CurrencyDecimalSeparator));
+            _str = _str.Remove(0, _str.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
             _str = "0" + _str;
             return System.Convert.ToDouble(_str);
         }
@@ -239,7 +239,7 @@ public class UdfClass
                         double _Floor = Math.Floor(_CalcSay);
                         int FracGreater;
                         // The fraction test works through text formatting, so the result depends
-                        // on the current culture and on how the double prints.
+                        // on how the double prints.
                         if (AsFrac(_CalcSay) > 0)
                         {
                             FracGreater = 1;
