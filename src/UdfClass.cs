@@ -194,7 +194,7 @@ public class UdfClass
         {
             // Keeps the separator and the digits after it, and the "0" prefix makes it parseable,
             // e.g. "12.5" becomes "0.5".
-            _str = _str.Remove(0, _str.IndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator));
+            _str = _str.Remove(0, result);
             _str = "0" + _str;
             return System.Convert.ToDouble(_str);
         }
