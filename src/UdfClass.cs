@@ -43,11 +43,11 @@ public class UdfClass
         // Any MaxMin other than 1 gives the minimum.
         if (MaxMin.Value == 1)
         {
-            return (double)Math.Max(Value1.Value, Value2.Value);
+            return Math.Max(Value1.Value, Value2.Value);
         }
         else
         {
-            return (double)Math.Min(Value1.Value, Value2.Value);
+            return Math.Min(Value1.Value, Value2.Value);
         }
     }
     public static SqlString _NUMARAURET(SqlInt32 Numara, SqlInt32 BasSay)
