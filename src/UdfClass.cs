@@ -53,21 +53,17 @@ public class UdfClass
     public static SqlString _NUMARAURET(SqlInt32 Numara, SqlInt32 BasSay)
     {
         string _sf = new string('0', BasSay.Value);
-        SqlInt32 _sf2 = BasSay;
         SqlString _Result;
-        int _I;
         // Pads with zeros only when the requested width is longer than the number's digits.
         // Example: 42 with width 5 gives "00042", while 123456 stays unchanged.
-        bool @_IFRESULT = (_sf2 > Numara.Value.ToString().Length).IsTrue;
+        bool @_IFRESULT = (BasSay > Numara.Value.ToString().Length).IsTrue;
         if (@_IFRESULT == true)
         {
-            _I = Numara.Value;
-            _Result = _I.ToString(_sf);
+            _Result = Numara.Value.ToString(_sf);
         }
         else
         {
-            _I = Numara.Value;
-            _Result = _I.ToString();
+            _Result = Numara.Value.ToString();
         }
         return _Result;
     }
